@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Charged jump that drives Animator flags and plays the "elan-jump" clip forward while held and
+/// backward after release.
+/// </summary>
+public class animate : MonoBehaviour
+{
+    private float BasicMoveForce = 50;
+    private float BasicDirection = 100;
+    private float counter = 1;
+    private float MoveForce;
+    private float MoveDirection;
+    public Animator anime;
+    public Animation ElanJump;
+    private float AnimSpeed = 1;
+    public bool isPressed;
+    public bool isReleased;
+
+    Rigidbody2D rb;
+    // Start is called before the first frame update
+    void Start()
+    {
+        anime = gameObject.GetComponent<Animator>();
+        rb = gameObject.GetComponent<Rigidbody2D>();
+        ElanJump["elan-jump"].speed = AnimSpeed;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKeyDown("space"))
+        {
+            anime.SetBool("isPressed", true);
+            anime.SetBool("isReleased", false);
+            isPressed = true;
+            isReleased = false;
+        }
+
+        // Charge rises 0.1 per frame up to 50; release applies counter times 50 as upward force.
+        if (isPressed && counter < 50)
+        {
+            counter += 0.1f;
+            Debug.Log(counter);
+        }
+
+        if (Input.GetKeyUp("space"))
+        {
+            anime.SetBool("isPressed", false);
+            anime.SetBool("isReleased", true);
+            anime.SetBool("isReleased", true);
+            MoveForce = counter * BasicMoveForce;
+            MoveDirection = counter * BasicDirection;
+
+            rb.AddForce(new Vector2(30, MoveForce));
+            Debug.Log(MoveForce);
+
+            // Reset to 0, so only the first press starts from the initial charge of 1.
+            counter = 0;
+            isPressed = false;
+            isReleased = true;
+            
+        }
+
+        if(isPressed && !isReleased)
+        {
+            ElanJump["elan-jump"].speed = AnimSpeed;
+        }
+        
+        if(!isPressed && isReleased)
+        {
+            // Once set to -2, AnimSpeed is never restored, so later presses also play the clip
+            // backward at double speed.
+            AnimSpeed = -2;
+            ElanJump["elan-jump"].speed = AnimSpeed;
+        }
+    }
+}
