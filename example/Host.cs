@@ -34,7 +34,7 @@ public static class Host
         var go = args.Length == 1 ? Build(args[0]) : null;
         if (go == null)
         {
-            Console.WriteLine("usage: dotnet run -- HoldJump|PlayerInput|animate < frames (keys per line: space left right, -space for up)");
+            Console.WriteLine("usage: dotnet run -- HoldJump|PlayerInput|animate < frames");
             return;
         }
         string line;
