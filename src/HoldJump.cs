@@ -73,8 +73,7 @@ public class HoldJump : MonoBehaviour
             rb.AddForce(new Vector2(jumpDirection, MoveForce));
             Debug.Log(MoveForce);
 
-            // Reset to 0, not 1, so every later press starts from an empty charge.
-            counter = 0;
+            counter = 1;
             isPressed = false;
             isReleased = true;
             

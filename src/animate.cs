@@ -55,8 +55,7 @@ public class animate : MonoBehaviour
             rb.AddForce(new Vector2(30, MoveForce));
             Debug.Log(MoveForce);
 
-            // Reset to 0, so only the first press starts from the initial charge of 1.
-            counter = 0;
+            counter = 1;
             isPressed = false;
             isReleased = true;
             
@@ -64,13 +63,12 @@ public class animate : MonoBehaviour
 
         if(isPressed && !isReleased)
         {
+            AnimSpeed = 1;
             ElanJump["elan-jump"].speed = AnimSpeed;
         }
         
         if(!isPressed && isReleased)
         {
-            // Once set to -2, AnimSpeed is never restored, so later presses also play the clip
-            // backward at double speed.
             AnimSpeed = -2;
             ElanJump["elan-jump"].speed = AnimSpeed;
         }

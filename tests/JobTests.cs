@@ -5,9 +5,10 @@ public class JobTests
 {
     public JobTests() => Time.deltaTime = 1f / 60;
 
-    static GameObject Play(string script, params string[] lines)
+    static GameObject Play(string script, params string[] lines) => Play(Host.Build(script), lines);
+
+    static GameObject Play(GameObject go, params string[] lines)
     {
-        var go = Host.Build(script);
         foreach (var line in lines) Host.Play(go, line);
         return go;
     }
@@ -18,7 +19,10 @@ public class JobTests
     public void HoldJumpLaunchesWithTheCharge()
     {
         var go = Play("HoldJump", "space", "", "-space");
-        Assert.Equal(13f / 60, go.GetComponent<Rigidbody2D>().velocity.y, 5);
+        var rb = go.GetComponent<Rigidbody2D>();
+        Assert.Equal(13f / 60, rb.velocity.y, 5);
+        Play(go, "space", "", "-space");
+        Assert.Equal(26f / 60, rb.velocity.y, 5);
     }
 
     [Fact]
@@ -78,6 +82,8 @@ public class JobTests
         var rb = go.GetComponent<Rigidbody2D>();
         Assert.Equal(0.5f, rb.velocity.x, 5);
         Assert.Equal(1f, rb.velocity.y, 5);
+        Play(go, "space", "-space");
+        Assert.Equal(2f, rb.velocity.y, 5);
     }
 
     [Fact]
@@ -92,5 +98,7 @@ public class JobTests
         Assert.Equal(1, clip.speed);
         Host.Play(go, "-space");
         Assert.Equal(-2, clip.speed);
+        Host.Play(go, "space");
+        Assert.Equal(1, clip.speed);
     }
 }
