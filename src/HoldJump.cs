@@ -44,7 +44,7 @@ public class HoldJump : MonoBehaviour
         // horizontal force.
         float jumpDirection = rb.rotation * -1;
 
-        float blendValue = 0.0f;
+        float blendValue = isPressed ? 1 : 0.0f;
 
         if (jumpDirection > 30)
         {
@@ -55,14 +55,12 @@ public class HoldJump : MonoBehaviour
             jumpDirection = -30;
         }
 
-            // Charge grows 0.1 per frame, not per second, so charge time depends on frame rate; it
-            // stops growing once it reaches 50.
+            // Charge grows 6 per second (0.1 a frame at 60 frames a second) and stops growing once
+            // it reaches 50.
             if (isPressed && counter < 50)
         {
-            counter += 0.1f;
+            counter += Time.deltaTime * 6F;
             Debug.Log(counter);
-
-            blendValue = 1;
         }
 
         if (Input.GetKeyUp("space"))
@@ -92,7 +90,7 @@ public class HoldJump : MonoBehaviour
             Debug.Log("caca");
         }
 
-        // Blend moves toward 1 while charging and back to 0 at up to 3 units per second.
+        // Blend moves toward 1 while space is held and back to 0 at up to 3 units per second.
         blend = Mathf.MoveTowards(blend, blendValue, Time.deltaTime * 3F);
         GetComponent<Animator>().SetFloat("Blend", blend);
     }

@@ -37,10 +37,10 @@ public class animate : MonoBehaviour
             isReleased = false;
         }
 
-        // Charge rises 0.1 per frame up to 50; release applies counter times 50 as upward force.
+        // Charge rises 6 per second up to 50; release applies counter times 50 as upward force.
         if (isPressed && counter < 50)
         {
-            counter += 0.1f;
+            counter += Time.deltaTime * 6F;
             Debug.Log(counter);
         }
 

@@ -23,6 +23,9 @@ public class JobTests
         Assert.Equal(13f / 60, rb.velocity.y, 5);
         Play(go, "space", "", "-space");
         Assert.Equal(26f / 60, rb.velocity.y, 5);
+        Time.deltaTime = 1f / 30;
+        rb = Play("HoldJump", "space", "", "-space").GetComponent<Rigidbody2D>();
+        Assert.Equal(16f / 30, rb.velocity.y, 5);
     }
 
     [Fact]
@@ -84,6 +87,9 @@ public class JobTests
         Assert.Equal(1f, rb.velocity.y, 5);
         Play(go, "space", "-space");
         Assert.Equal(2f, rb.velocity.y, 5);
+        Time.deltaTime = 1f / 30;
+        Play(go, "space", "-space");
+        Assert.Equal(2f + 70f / 30, rb.velocity.y, 5);
     }
 
     [Fact]
