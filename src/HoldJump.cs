@@ -80,13 +80,13 @@ public class HoldJump : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
-            rb.AddTorque((impulseL), ForceMode2D.Impulse);
+            rb.AddTorque(impulseL, ForceMode2D.Impulse);
             Debug.Log("caca");
         }
 
         if (Input.GetKeyDown(KeyCode.RightArrow))
         {
-            rb.AddTorque((impulseR), ForceMode2D.Impulse);
+            rb.AddTorque(impulseR, ForceMode2D.Impulse);
             Debug.Log("caca");
         }
 
